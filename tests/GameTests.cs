@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Prototipo_1_Ludum_26;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test runs the real Game1 loop one frame at a time (an Update and a Draw a frame), with
+// keys given through MonoGame's own keyboard state, and reads the game's private fields.
+public class GameTests : IDisposable
+{
+    static readonly MethodInfo setKeys = typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static);
+    readonly Game1 game = new Game1 { IsFixedTimeStep = false, InactiveSleepTime = TimeSpan.Zero };
+    bool exited;
+    int frames;
+
+    public GameTests()
+    {
+        game.Exiting += (s, e) => exited = true;
+        Press();
+    }
+
+    public void Dispose() => game.Dispose();
+
+    T Get<T>(string field) => (T)typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
+    string F(string field) => Get<object>(field).ToString();
+    string State => F("gameState");
+
+    void Press(params Keys[] keys) => setKeys.Invoke(null, new object[] { new List<Keys>(keys) });
+
+    void Frames(int n)
+    {
+        for (int k = 0; k < n; k++) { game.RunOneFrame(); frames++; }
+    }
+
+    // A key pressed as a person does: down for several frames, then up.
+    void Tap(params Keys[] keys)
+    {
+        Press(keys);
+        Frames(5);
+        Press();
+        Frames(2);
+    }
+
+    // Runs frames until done (at most max), and returns the values look gave, in order, repeats dropped.
+    List<string> Trace(Func<string> look, Func<bool> done, int max = 4000)
+    {
+        var seen = new List<string>();
+        for (int k = 0; !done(); k++)
+        {
+            Assert.True(k < max, "stuck in " + State + " at " + look());
+            Frames(1);
+            string v = look();
+            if (seen.Count == 0 || seen[seen.Count - 1] != v) seen.Add(v);
+        }
+        return seen;
+    }
+
+    void ToSheet() => Trace(() => "", () => State == "Scelte", 8000);
+
+    void Read(Keys key, int pages)
+    {
+        Tap(key);
+        for (int p = 0; p < pages; p++) Tap(Keys.Enter);
+    }
+
+    [Fact]
+    public void StartsA500x400WindowAndLoopsItsSong()
+    {
+        Frames(1);
+        Assert.Equal(500, game.GraphicsDevice.PresentationParameters.BackBufferWidth);
+        Assert.Equal(400, game.GraphicsDevice.PresentationParameters.BackBufferHeight);
+        Assert.Equal(MediaState.Playing, MediaPlayer.State);
+        Assert.True(MediaPlayer.IsRepeating);
+    }
+}
