@@ -363,11 +363,11 @@ namespace Prototipo_1_Ludum_26
                     //Frasi del video.
                     if (i > 100 && i < 600) { N_Begin = 1; }
                     else
-                        if (i > 600 && i < 601) { N_Begin = 0; }
+                        if (i >= 600 && i < 601) { N_Begin = 0; }
                         else
                             if (i > 650 && i < 1050) { N_Begin = 2; }
                             else
-                                if (i > 1051 && i < 1052) { N_Begin = 0; }
+                                if (i >= 1051 && i < 1052) { N_Begin = 0; }
                                 else
                                     if (i > 1100 && i < 1500) { N_Begin = 3; }
                                     else

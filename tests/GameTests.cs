@@ -76,4 +76,65 @@ public class GameTests : IDisposable
         Assert.Equal(MediaState.Playing, MediaPlayer.State);
         Assert.True(MediaPlayer.IsRepeating);
     }
+
+    [Fact]
+    public void TitleIntroThenMonitorAndAnalysisBringUpTheSheet()
+    {
+        Assert.Equal(new[] { "0", "1", "2", "3", "4", "0", "5", "6", "0" }, Trace(() => F("N_title"), () => State == "Multivac"));
+        Assert.Equal(3781, frames);
+        Assert.Equal(0, Get<Microsoft.Xna.Framework.Vector3>("cameraPosition").Y);
+
+        Trace(() => "", () => State == "VideoSearch");
+        Assert.Equal(0, Get<Microsoft.Xna.Framework.Vector2>("entrata_Multi").Y);
+
+        var scans = new SortedSet<string>();
+        bool coreList = false;
+        var seen = Trace(() =>
+        {
+            scans.Add(F("N_scan"));
+            coreList |= Get<bool>("Core_list");
+            return F("N_Begin") + " " + F("N_core");
+        }, () => State == "Scelte");
+        Assert.Equal(new[] { "0 0", "1 0", "0 0", "2 0", "0 0", "3 0", "0 0", "0 1", "0 2", "0 3", "0 0", "4 0", "0 0" }, seen);
+        Assert.Equal(new[] { "0", "1", "2", "3" }, scans);
+        Assert.True(coreList);
+        Assert.Equal("0 False", F("N_scan") + " " + F("Core_list"));
+        Assert.Equal(1, Get<int>("N_quest"));
+    }
+
+    [Fact]
+    public void SheetTurnsOnePageAPressAndAnswersOpenAndReturn()
+    {
+        ToSheet();
+        var pages = new List<int>();
+        foreach (Keys key in new[] { Keys.Up, Keys.Down, Keys.Down, Keys.Down, Keys.Up, Keys.Up })
+        {
+            Tap(key);
+            pages.Add(Get<int>("N_quest"));
+        }
+        Assert.Equal(new[] { 1, 2, 3, 3, 2, 1 }, pages);
+
+        Tap(Keys.D1);
+        Assert.Equal(1, Get<int>("N_ans"));
+        Tap(Keys.Enter);
+        Assert.Equal(1, Get<int>("N_quest"));
+        Assert.True(Get<bool>("a_1"));
+
+        Tap(Keys.P);
+        Assert.Equal(10, Get<int>("N_ans"));
+        Tap(Keys.Enter);
+        Assert.Equal(1, Get<int>("N_quest"));
+        Assert.Equal("Scelte", State);
+        for (int a = 2; a <= 8; a++) Assert.False(Get<bool>("a_" + a));
+    }
+
+    [Fact]
+    public void AnswerNineLeadsToGameOverAndExit()
+    {
+        ToSheet();
+        Read(Keys.D9, 1);
+        Assert.Equal("GameOver", State);
+        Assert.Equal(new[] { "0 True", "4 True", "4 False", "5 False", "6 False" },
+            Trace(() => F("N_end") + " " + F("head_b"), () => exited));
+    }
 }
