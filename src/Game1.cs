@@ -263,6 +263,8 @@ namespace Prototipo_1_Ludum_26
         /// <param name="gameTime">Provides a snapshot of timing values.</param>
         protected override void Update(GameTime gameTime)
         {
+            //tastiera è precedente
+            tastiera_precedente = tastiera;
             //For di quando l'utente mette un tasto
             tastiera = Keyboard.GetState();
             //Controllo della gamestate
@@ -565,8 +567,6 @@ namespace Prototipo_1_Ludum_26
                                     if (i == 1400) { Exit(); }
                     break;
             }
-            //tastiera è precedente
-            tastiera_precedente = tastiera;
             base.Update(gameTime);
         }
 
@@ -686,74 +686,74 @@ namespace Prototipo_1_Ludum_26
             {
                 case 0:
                     break;
-                // Answers advance on the Enter key held in the current state, with no
-                // previous-frame check, so a held Enter steps forward one page per drawn frame.
+                // Answers advance on a new press of Enter (down now, up in the previous Update),
+                // so a held Enter steps forward one page only.
                 // Answers 3 and 6 pass through extra pages (32, 33 and 62) before setting their
                 // flag.
                 case 1:
                     spriteBatch.Draw(answer1_1, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; a_1 = true; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_1 = true; }
                     break;
                 case 2:
                     spriteBatch.Draw(answer2_1, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; a_2 = true; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_2 = true; }
                     break;
                 case 3:
                     spriteBatch.Draw(answer3_1, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 32; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 32; }
                     break;
                 case 4:
                     spriteBatch.Draw(answer4_1, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; a_4 = true; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_4 = true; }
                     break;
                 case 5:
                     spriteBatch.Draw(answer5_1, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; a_5 = true; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_5 = true; }
                     break;
                 case 6:
                     spriteBatch.Draw(answer6_1, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 62; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 62; }
                     break;
                 case 7:
                     spriteBatch.Draw(answer7_1, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; a_7 = true; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_7 = true; }
                     break;
                 case 8:
                     spriteBatch.Draw(answer8_1, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; a_8 = true; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_8 = true; }
                     break;
                 case 9:
                     spriteBatch.Draw(answer9_1, Multivac, Color.White);
                     // Answer 9 is the only path to GameOver.
-                    if (tastiera.IsKeyDown(Keys.Enter)) { gameState = GameStates.GameOver; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { gameState = GameStates.GameOver; }
                     break;
                 case 10:
                     spriteBatch.Draw(answerP, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; }
                     break;
                 case 11:
                     spriteBatch.Draw(answerO, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; }
                     break;
                 case 12:
                     spriteBatch.Draw(answerL, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; }
                     break;
                 case 13:
                     spriteBatch.Draw(answerK, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; }
                     break;
                 case 32:
                     spriteBatch.Draw(answer3_2, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 33; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 33; }
                     break;
                 case 33:
                     spriteBatch.Draw(answer3_3, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; a_3 = true; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_3 = true; }
                     break;
                 case 62:
                     spriteBatch.Draw(answer6_2, Multivac, Color.White);
-                    if (tastiera.IsKeyDown(Keys.Enter)) { N_ans = 100; a_6 = true; }
+                    if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_6 = true; }
                     break;
                 // N_ans stays 100 after this, so every frame keeps forcing Scelte until a new
                 // choice key replaces it.

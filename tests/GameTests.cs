@@ -129,6 +129,25 @@ public class GameTests : IDisposable
     }
 
     [Fact]
+    public void AnswersThreeAndSixShowEachPageOnOnePressOfEnter()
+    {
+        ToSheet();
+        var shown = new List<int>();
+        foreach (var (key, pagesOf) in new[] { (Keys.D3, 3), (Keys.D6, 2) })
+        {
+            Tap(key);
+            for (int p = 0; p < pagesOf; p++)
+            {
+                shown.Add(Get<int>("N_ans"));
+                Tap(Keys.Enter);
+            }
+            shown.Add(Get<int>("N_quest"));
+        }
+        Assert.Equal(new[] { 3, 32, 33, 1, 6, 62, 1 }, shown);
+        Assert.True(Get<bool>("a_3") && Get<bool>("a_6"));
+    }
+
+    [Fact]
     public void AnswerNineLeadsToGameOverAndExit()
     {
         ToSheet();
