@@ -464,7 +464,7 @@ namespace Prototipo_1_Ludum_26
                 case GameStates.Scelte:
                     {
                         //Se l'utente completa tutte le quest va ad un diverso Finale
-                        if (a_1 == true && a_2 == true && a_3 == true && a_4 == true && a_5 == true && a_6 == true && a_7 == true && a_8 == true) { gameState = GameStates.ending; }
+                        if (a_1 == true && a_2 == true && a_3 == true && a_4 == true && a_5 == true && a_6 == true && a_7 == true && a_8 == true) { gameState = GameStates.ending; N_ans = 0; }
                         else
                         {
                             //ritorno al menu precedente.
@@ -756,7 +756,7 @@ namespace Prototipo_1_Ludum_26
                     if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_6 = true; }
                     break;
                 // N_ans stays 100 after this, so every frame keeps forcing Scelte until a new
-                // choice key replaces it.
+                // choice key replaces it or the ending clears it.
                 case 100:
                     RETURNS = true;
                     gameState = GameStates.Scelte; break;

@@ -156,4 +156,14 @@ public class GameTests : IDisposable
         Assert.Equal(new[] { "0 True", "4 True", "4 False", "5 False", "6 False" },
             Trace(() => F("N_end") + " " + F("head_b"), () => exited));
     }
+
+    [Fact]
+    public void AllEightAnswersLeadToTheBonusEndingAndExit()
+    {
+        ToSheet();
+        Read(Keys.D1, 1); Read(Keys.D2, 1); Read(Keys.D3, 3); Read(Keys.D4, 1);
+        Read(Keys.D5, 1); Read(Keys.D6, 2); Read(Keys.D7, 1); Read(Keys.D8, 1);
+        Assert.Equal(new[] { "0 True", "1 True", "2 True", "3 True", "4 True", "4 False", "5 False", "6 False" },
+            Trace(() => F("N_end") + " " + F("head_b"), () => exited));
+    }
 }
