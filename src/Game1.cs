@@ -464,7 +464,7 @@ namespace Prototipo_1_Ludum_26
                 case GameStates.Scelte:
                     {
                         //Se l'utente completa tutte le quest va ad un diverso Finale
-                        if (a_1 == true && a_2 == true && a_3 == true && a_4 == true && a_5 == true && a_6 == true && a_7 == true && a_8 == true) { gameState = GameStates.ending; N_ans = 0; }
+                        if (a_1 == true && a_2 == true && a_3 == true && a_4 == true && a_5 == true && a_6 == true && a_7 == true && a_8 == true) { gameState = GameStates.ending; }
                         else
                         {
                             //ritorno al menu precedente.
@@ -755,10 +755,11 @@ namespace Prototipo_1_Ludum_26
                     spriteBatch.Draw(answer6_2, Multivac, Color.White);
                     if (tastiera.IsKeyDown(Keys.Enter) && tastiera_precedente.IsKeyUp(Keys.Enter)) { N_ans = 100; a_6 = true; }
                     break;
-                // N_ans stays 100 after this, so every frame keeps forcing Scelte until a new
-                // choice key replaces it or the ending clears it.
+                // N_ans goes back to 0 here, so Scelte is forced and the sheet reset to page 1
+                // only once.
                 case 100:
                     RETURNS = true;
+                    N_ans = 0;
                     gameState = GameStates.Scelte; break;
              }
             switch (N_end)

@@ -119,6 +119,8 @@ public class GameTests : IDisposable
         Tap(Keys.Enter);
         Assert.Equal(1, Get<int>("N_quest"));
         Assert.True(Get<bool>("a_1"));
+        Tap(Keys.Down);
+        Assert.Equal(2, Get<int>("N_quest"));
 
         Tap(Keys.P);
         Assert.Equal(10, Get<int>("N_ans"));
