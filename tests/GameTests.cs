@@ -23,7 +23,13 @@ public class GameTests : IDisposable
         Press();
     }
 
-    public void Dispose() => game.Dispose();
+    // The song is stopped before the game is disposed: MonoGame's streaming thread can restart a
+    // source that Dispose alone stops, and the next game's song would then get a playing source.
+    public void Dispose()
+    {
+        MediaPlayer.Stop();
+        game.Dispose();
+    }
 
     T Get<T>(string field) => (T)typeof(Game1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
     string F(string field) => Get<object>(field).ToString();
