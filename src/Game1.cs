@@ -337,7 +337,7 @@ namespace Prototipo_1_Ludum_26
                                                                 // This sets the camera to zero, so from here on
                                                                 // Multivac (0,0) is the top-left corner of the
                                                                 // window.
-                                                                cameraPosition.Y -= cameraPosition.Y;
+                                                                cameraPosition.Y = 0;
                                                                 entrata_compelta.Y = 0;
                                                                 // This stops the background, character and title
                                                                 // cards from being drawn.
